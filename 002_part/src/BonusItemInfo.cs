@@ -1,0 +1,6 @@
+[System.Serializable]
+public class BonusItemInfo {
+	public UnityEngine.GameObject @object;
+	[UnityEngine.HideInInspector]
+	public float valueOpacity;
+}

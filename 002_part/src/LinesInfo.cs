@@ -1,0 +1,7 @@
+[System.Serializable]
+public class LinesInfo {
+	public UnityEngine.Texture lineBlock;
+	public UnityEngine.Shader lineShader;
+	public float lineWidth;
+	public LineInfo[] lineInfo;
+}

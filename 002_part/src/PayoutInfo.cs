@@ -1,0 +1,5 @@
+[System.Serializable]
+public class PayoutInfo {
+	public int amount;
+	public int ID;
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public class SlotInfo {
+	public int ID;
+	public UnityEngine.GameObject sprite;
+	public UnityEngine.Vector2 size;
+	public bool canAnimate;
+	public bool animating;
+}
