@@ -7,7 +7,7 @@ public class IconInfo {
 
 	public IconType iconType;
 	public enum IconType {
-		Normal, Bonus, Scatter, Wild
+		NORMAL, BONUS, SCATTER, WILD
 	}
 
 	public Frequency frequency;
