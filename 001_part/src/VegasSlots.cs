@@ -676,7 +676,7 @@ public class VegasSlots : MonoBehaviour
 				}				
 			}
 
-			if (iconInfo[tempInfo.ID].xTwo > 0)
+			if (tempInfo.amount == 2 && iconInfo[tempInfo.ID].xTwo > 0)
 				if ((iconInfo[tempInfo.ID].iconType == IconInfo.IconType.NORMAL) || (iconInfo[tempInfo.ID].iconType == IconInfo.IconType.WILD)){		
 					linesInfo.lineInfo[i].winningValue = iconInfo[tempInfo.ID].xTwo * betAmounts[(int) currentBet];
 					linesInfo.lineInfo[i].winner = true;
@@ -1180,7 +1180,7 @@ public class VegasSlots : MonoBehaviour
 					var tempInt2 = default(int);
 					
 					while (true){		
-						tempInt2 = Random.Range(0,iconInfo.Length-1);
+						tempInt2 = Random.Range(0,iconInfo.Length);
 						
 						var tempFloat1 = UnityBuiltins.parseFloat((int)iconInfo[tempInt2].frequency) + 1;
 						var tempFloat2 = Random.value;
@@ -1243,7 +1243,7 @@ public class VegasSlots : MonoBehaviour
 
 	public virtual void  AddCoins ( float amount,bool increment  ){
 		if (userData)
-			userData.AddCoins (amount,increment,(int)currentBet);
+			userData.AddCoins (amount,increment,(int)currentBet + 1);
 			
 			totalPayout += amount;
 	}
