@@ -21,8 +21,8 @@ namespace UnityEngine
 			public float time;
 		}
 
-		public static float step = 0.02f;
-		public static int frameCount;
+		internal static float step = 0.02f;
+		internal static int frameCount;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Routine> routines = new List<Routine>();
 		internal static List<Routine> invokes = new List<Routine>();
