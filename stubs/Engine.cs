@@ -49,9 +49,9 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = step;
 			Time.time += step;
-			foreach (MonoBehaviour b in Behaviours())
-				Awake(b);
 			MonoBehaviour[] live = Behaviours();
+			foreach (MonoBehaviour b in live)
+				Awake(b);
 			foreach (MonoBehaviour b in live)
 				if (!b.started) {
 					b.started = true;
