@@ -1,7 +1,6 @@
 // A stand-in for the Unity engine (it is not the engine): cameras, colliders and ray casts,
 // and what is drawn or heard kept as data (nothing is rendered or played).
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -36,7 +35,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
 			hitInfo = new RaycastHit();
 			float nearest = distance;
-			foreach (BoxCollider box in Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<BoxCollider>().Where(c => c.enabled).ToArray()) {
+			foreach (BoxCollider box in Engine.Live<BoxCollider>()) {
 				float near = 0, far = nearest;
 				Vector3 centre = box.transform.position;
 				for (int i = 0; i < 3 && near <= far; i++) {

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		// The scene is loaded: Awake of every behaviour on an active object.
 		public static void Load() {
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Live<MonoBehaviour>())
 				Awake(b);
 		}
 
@@ -49,7 +49,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = step;
 			Time.time += step;
-			MonoBehaviour[] live = Behaviours();
+			MonoBehaviour[] live = Live<MonoBehaviour>();
 			foreach (MonoBehaviour b in live)
 				Awake(b);
 			foreach (MonoBehaviour b in live)
@@ -71,7 +71,7 @@ namespace UnityEngine
 						Console.Error.WriteLine("Trying to Invoke method: " + r.owner.GetType().Name + "." + r.method + " couldn't be called.");
 				}
 			GUI.BeginFrame();
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Live<MonoBehaviour>())
 				Call(b, "OnGUI", null);
 			Input.Clear();
 		}
@@ -81,8 +81,9 @@ namespace UnityEngine
 				Frame();
 		}
 
-		static MonoBehaviour[] Behaviours() {
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToArray();
+		// The enabled components of that type on the objects active in the hierarchy.
+		internal static T[] Live<T>() where T : Component {
+			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().Where(c => c.enabled).ToArray();
 		}
 
 		static void Awake(MonoBehaviour b) {
@@ -100,12 +101,12 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
 			IEnumerator routine = m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null) as IEnumerator;
 			if (routine != null)
-				StartCoroutine(b, routine);
+				StartCoroutine(routine);
 			return true;
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) {
-			Step(new Routine { owner = owner, body = body });
+		internal static void StartCoroutine(IEnumerator body) {
+			Step(new Routine { body = body });
 		}
 
 		// Runs a coroutine to its next yield: null waits a frame, WaitForSeconds waits that long in game time.

@@ -126,7 +126,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public void StartCoroutine_Auto(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+		public void StartCoroutine_Auto(IEnumerator routine) { Engine.StartCoroutine(routine); }
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Routine { owner = this, method = methodName, time = Time.time + time }); }
 		public static void print(object message) { Console.WriteLine(message); }
 	}
