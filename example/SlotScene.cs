@@ -126,6 +126,7 @@ public class SlotScene
 		slots.bonusImage = Image("bonus", 600, 200);
 		slots.sunrayAniImage = Image("sunray", 1024, 256);
 		slots.bonusPriceImage = Image("bonusprice", 300, 60);
+		// The slot machine's Anim and LoadingAnim are not set here: VegasSlots.Start finds these two objects by name.
 		foreach (string name in new[] { "SunrayAnim", "LoadingAnim" }) {
 			GameObject anim = Make(name, new Vector3(0, 0, 2), null);
 			anim.AddComponent<Renderer>();
