@@ -1086,9 +1086,9 @@ public class VegasSlots : MonoBehaviour
 	}
 	
 	public virtual void  LineVisuals ( int ID  ){		
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f,0,-0.5f));
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[0]]);
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f,0,-0.5f));
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[0]]);
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 		Transform previousTransform = null ;		
 		previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
 		
@@ -1099,15 +1099,15 @@ public class VegasSlots : MonoBehaviour
 			
 			currentTransform.renderer.material = previousTransform.gameObject.renderer.sharedMaterial;
 			
-			((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (0,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]]);
-			((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+			currentTransform.GetComponent<LineRenderer>().SetPosition (0,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]]);
+			currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			
 			if (r < 4){			
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r + 1]]);
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+				currentTransform.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r + 1]]);
+				currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			}else{				
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]] + new Vector3(5,0,0));
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+				currentTransform.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]] + new Vector3(5,0,0));
+				currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			}
 			
 			previousTransform = currentTransform;
@@ -1115,9 +1115,9 @@ public class VegasSlots : MonoBehaviour
 	}
 
 	public virtual void  ReverseLineVisuals ( int ID  ){
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f,0,0.5f));
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[4]]);
-		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f,0,0.5f));
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[4]]);
+		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 		Transform previousTransform = null;
 		
 		previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
@@ -1129,15 +1129,15 @@ public class VegasSlots : MonoBehaviour
 			
 			currentTransform.renderer.sharedMaterial = previousTransform.renderer.sharedMaterial;
 			
-			((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (0,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]]);
-			((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+			currentTransform.GetComponent<LineRenderer>().SetPosition (0,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]]);
+			currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			
 			if (r > 0){
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r-1]]);
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+				currentTransform.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r-1]]);
+				currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			}else{				
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]] - new Vector3(5,0,0));
-				((LineRenderer)((Component)currentTransform).GetComponent(typeof(LineRenderer))).SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
+				currentTransform.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[r]] - new Vector3(5,0,0));
+				currentTransform.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
 			}
 			
 			previousTransform = currentTransform;
