@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [ExecuteInEditMode]
 [System.Serializable]
@@ -1177,25 +1176,23 @@ public class VegasSlots : MonoBehaviour
 				reelInfo[r].slotOrder[i].sprite.transform.localScale = new Vector3(iconSize,iconSize,1);
 				
 				if (iconInfo.Length > 0){		
-					var tempInt2 = default(int);
+					int iconID;
 					
 					while (true){		
-						tempInt2 = Random.Range(0,iconInfo.Length);
+						iconID = Random.Range(0,iconInfo.Length);
 						
-						var tempFloat1 = UnityBuiltins.parseFloat((int)iconInfo[tempInt2].frequency) + 1;
-						var tempFloat2 = Random.value;
+						float rarity = (int)iconInfo[iconID].frequency + 1;
 						
-						if ((1/tempFloat1) > tempFloat2)
+						if ((1/rarity) > Random.value)
 							break;
 					}
 
-					if (( !iconsSet )) 	reelInfo[r].slotOrder[i].ID = (int)tempInt2;
+					if (( !iconsSet )) 	reelInfo[r].slotOrder[i].ID = iconID;
 			if (( iconsSet )) 	if (i < 3 )
             {		
-					int tempInt3 = 2 - i;
-					reelInfo[r].slotOrder[i].ID = (int)prevFaceIcons[( r * 3 ) + tempInt3];
+					reelInfo[r].slotOrder[i].ID = prevFaceIcons[( r * 3 ) + 2 - i];
             }
-						else 	reelInfo[r].slotOrder[i].ID = (int)tempInt2;
+						else 	reelInfo[r].slotOrder[i].ID = iconID;
 				
 					reelInfo[r].slotOrder[i].sprite.GetComponent<SpriteRenderer>().sprite = iconInfo[reelInfo[r].slotOrder[i].ID].sprite;
 					reelInfo[r].slotOrder[i].size = new Vector2(reelInfo[r].slotOrder[i].sprite.GetComponent<SpriteRenderer>().bounds.extents.x*2,reelInfo[r].slotOrder[i].sprite.GetComponent<SpriteRenderer>().bounds.extents.y*2);
