@@ -184,8 +184,6 @@ public class VegasSlots : MonoBehaviour
 	}
 
 	public virtual void  Update (){
-		var zero = true;
-		
 		if (prevIconCount != iconsPerReel)
 			GenerateNewReels ();
 			
@@ -246,10 +244,9 @@ public class VegasSlots : MonoBehaviour
 			
 			for (int r = 0; r < 5; r++){
 				if (reelInfo[r].spinning == true){		
-					float vec1 = Mathf.MoveTowards (reelInfo[r].reel.transform.position.y,reelInfo[r].targetPosition - reboundAmount,curSpinSpeed * Time.deltaTime);
-					Vector3 tempVec1 = reelInfo[r].reel.transform.position;
-					tempVec1.y = vec1;
-					reelInfo[r].reel.transform.position = tempVec1;
+					Vector3 reelPosition = reelInfo[r].reel.transform.position;
+					reelPosition.y = Mathf.MoveTowards (reelPosition.y,reelInfo[r].targetPosition - reboundAmount,curSpinSpeed * Time.deltaTime);
+					reelInfo[r].reel.transform.position = reelPosition;
 				}
 				
 				if (( reelInfo[r].reel.transform.position.y == (reelInfo[r].targetPosition - reboundAmount) ) && ( reelInfo[r].spinning )) {
@@ -262,7 +259,7 @@ public class VegasSlots : MonoBehaviour
 			if ((userData.fluxCoins != userData.coins) && !coinShower.enableEmission)
 				coinShower.enableEmission = true;
 			
-			if ((userData.fluxCoins == userData.coins) && (coinShower.enableEmission == zero))
+			if ((userData.fluxCoins == userData.coins) && coinShower.enableEmission)
 				coinShower.enableEmission = false;
 			
 			effectsTimer += Time.deltaTime;
@@ -305,10 +302,9 @@ public class VegasSlots : MonoBehaviour
 		for (int r = 0; r < reelInfo.Length; r++){
 			if (reelInfo[r].spinning == false){
 				if (reelInfo[r].reel.transform.position.y < reelInfo[r].targetPosition){		
-					float vec2 = Mathf.Lerp (reelInfo[r].reel.transform.position.y,reelInfo[r].targetPosition,reboundSpeed * Time.deltaTime);
-					Vector3 tempVec2 = reelInfo[r].reel.transform.position;
-					tempVec2.y = vec2;
-					reelInfo[r].reel.transform.position = tempVec2;
+					Vector3 reelPosition = reelInfo[r].reel.transform.position;
+					reelPosition.y = Mathf.Lerp (reelPosition.y,reelInfo[r].targetPosition,reboundSpeed * Time.deltaTime);
+					reelInfo[r].reel.transform.position = reelPosition;
 				}
 			}
 		}
@@ -367,7 +363,7 @@ public class VegasSlots : MonoBehaviour
 	
 	public virtual void  Click ( Vector3 position  ){
 		var ray = camera.ScreenPointToRay (position);
-		RaycastHit info = new RaycastHit();
+		RaycastHit info;
 		
 		if(Physics.Raycast (ray,out info, 100) ){		
 			foreach (ButtonInfo id in buttonInfo){
@@ -390,7 +386,7 @@ public class VegasSlots : MonoBehaviour
 	
 	public virtual void  ClickBonus ( Vector3 position  ){		
 		Ray ray = bonusInfo.bonusCamera.ScreenPointToRay (position);
-		RaycastHit hitInfo = new RaycastHit();
+		RaycastHit hitInfo;
 		
 		if (Physics.Raycast (ray, out hitInfo, 100 ) && hitInfo.transform.tag == "Item"){
 			if (audioInfo.Length > 6 && audioInfo[6].audioClip){
@@ -579,30 +575,29 @@ public class VegasSlots : MonoBehaviour
 			tempInfo.winner = false;
 		}
 		
-		int tempScatterInt = default(int);
+		int scatterCount = 0;
 	
 		for (int i = 0; i < faceIcons.Length; i++) {
 			if (iconInfo[faceIcons[i]].iconType == IconInfo.IconType.SCATTER) {
-				tempScatterInt++;	
+				scatterCount++;	
 			}
 							
 			if (i == (faceIcons.Length - 1)){
-				if(tempScatterInt >= 3){		
-					int tempScatter1Int = tempScatterInt - 2;	
-					tempScatter = tempScatterInt * tempScatter1Int;
+				if(scatterCount >= 3){		
+					tempScatter = scatterCount * (scatterCount - 2);
 				}
 			}
 		}
 		
 		for (int i = 0; i < lineCount; i++){
-			var tempBonusStateInt = default(int);
+			int bonusCount = 0;
 			
 			for (int r = 0; r < 5; r++){
 				if (iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.BONUS)
-					tempBonusStateInt++;
+					bonusCount++;
 				
-				if (r == 4 && tempBonusStateInt >= 3){
-					tempBonusState = tempBonusStateInt;
+				if (r == 4 && bonusCount >= 3){
+					tempBonusState = bonusCount;
 					linesInfo.lineInfo[i].winner = true;
 				}
 			}
@@ -1028,12 +1023,9 @@ public class VegasSlots : MonoBehaviour
 	}
 	
 	public virtual void  GenerateLineInfo (){	
-		Vector3 tempInfo = default(Vector3);
-		
 		for (int r = 0; r < 5; r++){		
 			for (int i = 0; i < 3; i++){		
-				tempInfo = reelInfo[r].slotOrder[reelInfo[r].slotOrder.Length - 1 - i].sprite.transform.position + new Vector3(reelInfo[r].slotOrder[reelInfo[r].slotOrder.Length - 1 - i].size.x/2,0,-0.5f);
-				linePositions[(r * 3) + i] = tempInfo;
+				linePositions[(r * 3) + i] = reelInfo[r].slotOrder[reelInfo[r].slotOrder.Length - 1 - i].sprite.transform.position + new Vector3(reelInfo[r].slotOrder[reelInfo[r].slotOrder.Length - 1 - i].size.x/2,0,-0.5f);
 			}
 		}
 		
@@ -1088,13 +1080,10 @@ public class VegasSlots : MonoBehaviour
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f,0,-0.5f));
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[0]]);
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
-		Transform previousTransform = null ;		
-		previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
 		
 		for (int r = 0; r < 5; r++){		
-			Transform currentTransform = null;
-			
-			currentTransform = linesInfo.lineInfo[ID].lineParent.transform.GetChild(r);
+			Transform currentTransform = linesInfo.lineInfo[ID].lineParent.transform.GetChild(r);
 			
 			currentTransform.renderer.material = previousTransform.gameObject.renderer.sharedMaterial;
 			
@@ -1117,14 +1106,10 @@ public class VegasSlots : MonoBehaviour
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (0,linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f,0,0.5f));
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition (1,linePositions[linesInfo.lineInfo[ID].lineNumbers[4]]);
 		linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth (linesInfo.lineWidth,linesInfo.lineWidth);
-		Transform previousTransform = null;
-		
-		previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousTransform = linesInfo.lineInfo[ID].lineParent.transform;
 		
 		for (int r = 4; r > -1; r--){			
-			Transform currentTransform = null;
-			
-			currentTransform = linesInfo.lineInfo[ID].lineParent.transform.GetChild(r);
+			Transform currentTransform = linesInfo.lineInfo[ID].lineParent.transform.GetChild(r);
 			
 			currentTransform.renderer.sharedMaterial = previousTransform.renderer.sharedMaterial;
 			
@@ -1165,9 +1150,7 @@ public class VegasSlots : MonoBehaviour
 			for(int i = 0; i < iconsPerReel + tempInt; i++){		
 				reelInfo[r].slotOrder[i] = new SlotInfo();
 				
-				GameObject tempObject;
-				
-				tempObject = new GameObject();
+				GameObject tempObject = new GameObject();
 				
 				tempObject.AddComponent("SpriteRenderer");
 				tempObject.name = "Slot " + i.ToString();
@@ -1211,10 +1194,9 @@ public class VegasSlots : MonoBehaviour
 	}
 	
 	public virtual void  RepositionReel ( int ID,float yPos ){
-		float vec3 = yPos;
-		Vector3 tempVec3 = reelInfo[ID].reel.transform.position;
-		tempVec3.y = vec3;
-		reelInfo[ID].reel.transform.position = tempVec3;
+		Vector3 reelPosition = reelInfo[ID].reel.transform.position;
+		reelPosition.y = yPos;
+		reelInfo[ID].reel.transform.position = reelPosition;
 	}
 	
 	public virtual void  CreateLine (){
@@ -1262,11 +1244,10 @@ public class VegasSlots : MonoBehaviour
 			GUI.color = linesInfo.lineInfo[r].thisColor;	
 			GUI.DrawTexture(new Rect(tempVec2.x-15,tempVec2.y-10,30,20),linesInfo.lineBlock);
 			
-			int tempInt = r + 1;
 			GUI.color = Color.white;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
-			GUI.Label (new Rect (tempVec2.x-25,tempVec2.y-25,50,50), ""+tempInt);
+			GUI.Label (new Rect (tempVec2.x-25,tempVec2.y-25,50,50), ""+(r + 1));
 		}
 		
 		if (inBonusGame) {
