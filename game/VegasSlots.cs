@@ -555,14 +555,14 @@ public class VegasSlots : MonoBehaviour
 		System.Array.Resize (ref faceSprites ,reelInfo.Length * 3);
 		
 		for (int r = 0; r < reelInfo.Length; r++){
-			int tempInt = r * iconsPerReelDifference;
+			int extraIcons = r * iconsPerReelDifference;
 		
-			faceIcons[r * 3] = reelInfo[r].slotOrder[iconsPerReel + tempInt - 1].ID;
-			faceSprites[r * 3] = iconsPerReel + tempInt - 1;
-			faceIcons[r * 3 + 1] = reelInfo[r].slotOrder[iconsPerReel + tempInt - 2].ID;
-			faceSprites[r * 3 + 1] = iconsPerReel + tempInt - 2;
-			faceIcons[r * 3 + 2] = reelInfo[r].slotOrder[iconsPerReel + tempInt - 3].ID;
-			faceSprites[r * 3 + 2] = iconsPerReel + tempInt - 3;
+			faceIcons[r * 3] = reelInfo[r].slotOrder[iconsPerReel + extraIcons - 1].ID;
+			faceSprites[r * 3] = iconsPerReel + extraIcons - 1;
+			faceIcons[r * 3 + 1] = reelInfo[r].slotOrder[iconsPerReel + extraIcons - 2].ID;
+			faceSprites[r * 3 + 1] = iconsPerReel + extraIcons - 2;
+			faceIcons[r * 3 + 2] = reelInfo[r].slotOrder[iconsPerReel + extraIcons - 3].ID;
+			faceSprites[r * 3 + 2] = iconsPerReel + extraIcons - 3;
 		}
 	}
 	
@@ -762,11 +762,11 @@ public class VegasSlots : MonoBehaviour
 					payout += tempInfo.winningValue;
 				
 				if (tempInfo.winner){
-					int tempInt = 0;
-					while (tempInt < tempInfo.winningIconIDs.Length){
-						if (payoutOrder == PayoutOrder.fromLeft) reelInfo[tempInt].slotOrder[reelInfo[tempInt].slotOrder.Length - 1 - tempInfo.winningIconIDs[tempInt]].canAnimate = true;
-						if (payoutOrder == PayoutOrder.fromRight) reelInfo[4 - tempInt].slotOrder[reelInfo[4 - tempInt].slotOrder.Length - 1 - tempInfo.winningIconIDs[tempInt]].canAnimate = true;
-						tempInt++;
+					int match = 0;
+					while (match < tempInfo.winningIconIDs.Length){
+						if (payoutOrder == PayoutOrder.fromLeft) reelInfo[match].slotOrder[reelInfo[match].slotOrder.Length - 1 - tempInfo.winningIconIDs[match]].canAnimate = true;
+						if (payoutOrder == PayoutOrder.fromRight) reelInfo[4 - match].slotOrder[reelInfo[4 - match].slotOrder.Length - 1 - tempInfo.winningIconIDs[match]].canAnimate = true;
+						match++;
 					}
 					tempInfo.winningIconIDs = new int[0];
 				}
@@ -1052,26 +1052,24 @@ public class VegasSlots : MonoBehaviour
 	}
 	
 	public virtual void  GenerateNewLine (){
-		GameObject tempObject;
 		if (lines == null){
-			tempObject = new GameObject();
-			tempObject.name = "LineManager";
-			lines = tempObject;
+			lines = new GameObject();
+			lines.name = "LineManager";
 		}
 		
-		GameObject tempObject2 = new GameObject();
-		tempObject2.AddComponent("LineRenderer");
-		tempObject2.name = "NewLine";
+		GameObject newLine = new GameObject();
+		newLine.AddComponent("LineRenderer");
+		newLine.name = "NewLine";
 		
 		for (int r = 0; r < 5; r++) {		
-			GameObject tempObject3 = new GameObject();
-			tempObject3.AddComponent("LineRenderer");
-			tempObject3.name = "Segment " + r.ToString();
-			tempObject3.transform.parent = tempObject2.transform;
+			GameObject segment = new GameObject();
+			segment.AddComponent("LineRenderer");
+			segment.name = "Segment " + r.ToString();
+			segment.transform.parent = newLine.transform;
 		}
 		
-		tempObject2.transform.parent = lines.transform;
-		tempObject2.SetActive(false);
+		newLine.transform.parent = lines.transform;
+		newLine.SetActive(false);
 		
 		generatingLine = false;
 	}
@@ -1143,11 +1141,11 @@ public class VegasSlots : MonoBehaviour
 	
 	public virtual void  UpdateIconsPerReel (){
 		for (int r = 0; r < reelInfo.Length; r++){		
-			int tempInt = r * iconsPerReelDifference;
+			int extraIcons = r * iconsPerReelDifference;
 			
-			System.Array.Resize (ref reelInfo[r].slotOrder,iconsPerReel + tempInt);
+			System.Array.Resize (ref reelInfo[r].slotOrder,iconsPerReel + extraIcons);
 			
-			for(int i = 0; i < iconsPerReel + tempInt; i++){		
+			for(int i = 0; i < iconsPerReel + extraIcons; i++){		
 				reelInfo[r].slotOrder[i] = new SlotInfo();
 				
 				GameObject tempObject = new GameObject();
@@ -1186,8 +1184,7 @@ public class VegasSlots : MonoBehaviour
 			}
 			
 			RepositionReel (r,-reelInfo[r].slotOrder[0].size.y);
-			int tempInt4 = iconsPerReel + tempInt - 2;
-			reelInfo[r].targetPosition = reelInfo[r].slotOrder[0].size.y * (-tempInt4);
+			reelInfo[r].targetPosition = reelInfo[r].slotOrder[0].size.y * -(iconsPerReel + extraIcons - 2);
 		}
 		
 		prevIconCount = iconsPerReel;
@@ -1238,16 +1235,16 @@ public class VegasSlots : MonoBehaviour
 		for (int r = 0; r < linesInfo.lineInfo.Length; r++){		
 			GUI.skin.label.alignment = TextAnchor.LowerLeft;
 			
-			Vector3 tempVec3 = camera.WorldToScreenPoint (linesInfo.lineInfo[r].lineBoxPosition);			
-			Vector2 tempVec2 = new Vector2(tempVec3.x,Screen.height - tempVec3.y);
+			Vector3 screenPoint = camera.WorldToScreenPoint (linesInfo.lineInfo[r].lineBoxPosition);			
+			Vector2 guiPoint = new Vector2(screenPoint.x,Screen.height - screenPoint.y);
 			
 			GUI.color = linesInfo.lineInfo[r].thisColor;	
-			GUI.DrawTexture(new Rect(tempVec2.x-15,tempVec2.y-10,30,20),linesInfo.lineBlock);
+			GUI.DrawTexture(new Rect(guiPoint.x-15,guiPoint.y-10,30,20),linesInfo.lineBlock);
 			
 			GUI.color = Color.white;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
-			GUI.Label (new Rect (tempVec2.x-25,tempVec2.y-25,50,50), ""+(r + 1));
+			GUI.Label (new Rect (guiPoint.x-25,guiPoint.y-25,50,50), ""+(r + 1));
 		}
 		
 		if (inBonusGame) {
@@ -1256,14 +1253,14 @@ public class VegasSlots : MonoBehaviour
 					BonusObjectValue tempObjectValue = tempInfo.@object.GetComponent<BonusObjectValue>();					
 					
 					if (tempObjectValue.displayValue == true){
-						Vector3 tempVec3 = bonusInfo.bonusCamera.WorldToScreenPoint (tempInfo.@object.transform.position);
-						Vector2 tempVec2 = new Vector2(tempVec3.x + 15,Screen.height - tempVec3.y);
+						Vector3 screenPoint = bonusInfo.bonusCamera.WorldToScreenPoint (tempInfo.@object.transform.position);
+						Vector2 guiPoint = new Vector2(screenPoint.x + 15,Screen.height - screenPoint.y);
 						
 						tempInfo.valueOpacity = Mathf.Lerp (tempInfo.valueOpacity,1,Time.deltaTime);
 						
 						GUI.color = new Color(1,1,1,tempInfo.valueOpacity);
 						
-						GUI.Label (new Rect (tempVec2.x-25,tempVec2.y-15,50,30), ""+tempObjectValue.Value,bonusFontStyle);
+						GUI.Label (new Rect (guiPoint.x-25,guiPoint.y-15,50,30), ""+tempObjectValue.Value,bonusFontStyle);
 					}
 				}
 			}
@@ -1281,44 +1278,44 @@ public class VegasSlots : MonoBehaviour
 			GUI.EndGroup ();
 		}
 		
-		float gAdd = 0f;
+		float width = 0f;
 		float ratio = (Screen.width/ 1280f);
-		float hAdd = 0f;
-		float padding = 0f;
+		float height = 0f;
+		float priceWidth = 0f;
 		if( showLevelup){
 			//在同时显示bigwin的情况下, 覆盖掉bigwin
 			if(showBigwin || showBonus){
 				showBigwin = false;
 				showBonus = false;
 			}
-			gAdd = levelupImage.width *ratio;
-			hAdd = levelupImage.height *ratio;
-			padding = bonusPriceImage.width *ratio;
-			float hadd1  = bonusPriceImage.height *ratio;
+			width = levelupImage.width *ratio;
+			height = levelupImage.height *ratio;
+			priceWidth = bonusPriceImage.width *ratio;
+			float priceHeight = bonusPriceImage.height *ratio;
 			
 			GUI.BeginGroup(new Rect(0,0,Screen.width,Screen.height));			
-			GUI.DrawTexture(new Rect(Screen.width/2 - gAdd/2,Screen.height/2 - hAdd/2,gAdd,hAdd),levelupImage);
-			GUI.DrawTexture(new Rect(Screen.width/2 - padding/2,Screen.height/2 + 50,padding,hadd1),bonusPriceImage);			
+			GUI.DrawTexture(new Rect(Screen.width/2 - width/2,Screen.height/2 - height/2,width,height),levelupImage);
+			GUI.DrawTexture(new Rect(Screen.width/2 - priceWidth/2,Screen.height/2 + 50,priceWidth,priceHeight),bonusPriceImage);			
 			GUI.EndGroup();
 		}
 		
 		if(showBigwin && (!justLeftBonusGame)){
 			
-			gAdd = bigwinImage.width *ratio;
-			hAdd = bigwinImage.height *ratio;
+			width = bigwinImage.width *ratio;
+			height = bigwinImage.height *ratio;
 			
 			GUI.BeginGroup(new Rect(0,0,Screen.width,Screen.height));
-			GUI.DrawTexture(new Rect(Screen.width/2 - gAdd/2,Screen.height/2 - hAdd/2,gAdd,hAdd),bigwinImage);	
+			GUI.DrawTexture(new Rect(Screen.width/2 - width/2,Screen.height/2 - height/2,width,height),bigwinImage);	
 			GUI.Box(new Rect ( Screen.width/2 - 150 , Screen.height/2+ 70 , 300 , 100) ,lastBigWinnings.ToString());	
 			GUI.EndGroup();
 		}
 		
 		if(showBonus){
-			gAdd = bonusImage.width *ratio;
-			hAdd = bonusImage.height *ratio;
+			width = bonusImage.width *ratio;
+			height = bonusImage.height *ratio;
 			
 			GUI.BeginGroup(new Rect(0,0,Screen.width,Screen.height));
-			GUI.DrawTexture(new Rect(Screen.width/2 - gAdd/2,Screen.height/2 - hAdd/2,gAdd,hAdd),bonusImage);	
+			GUI.DrawTexture(new Rect(Screen.width/2 - width/2,Screen.height/2 - height/2,width,height),bonusImage);	
 			GUI.Box(new Rect ( Screen.width/2 - 150 , Screen.height/2+ 70 , 300 , 100) ,lastbonusWinnings.ToString());	
 			GUI.EndGroup();
 		}
