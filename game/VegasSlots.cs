@@ -443,8 +443,12 @@ public class VegasSlots : MonoBehaviour
 			CalculatePayout ();
 			spinning = true;
 		
-			for (int r = 0; r < 5; reelInfo[r].reel.audio.volume = audioInfo[1].audioVolume , reelInfo[r].reel.audio.rolloffMode = AudioRolloffMode.Linear , reelInfo[r].reel.audio.panLevel = 0 , r++)
+			for (int r = 0; r < 5; r++){
 				reelInfo[r].spinning = true;
+				reelInfo[r].reel.audio.volume = audioInfo[1].audioVolume;
+				reelInfo[r].reel.audio.rolloffMode = AudioRolloffMode.Linear;
+				reelInfo[r].reel.audio.panLevel = 0;
+			}
 			
 			if (userData.leveIncreased) {
 				userData.leveIncreased = false;
@@ -612,7 +616,6 @@ public class VegasSlots : MonoBehaviour
 					for (int r = 1; r < 5; r++){		
 						if (iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.NORMAL){		
 							tempInfo.ID = faceIcons[linesInfo.lineInfo[i].lineNumbers[r]];
-							r = 4;
 							break;
 						}else if (r < 4 && iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.WILD){		
 							continue;
@@ -621,7 +624,6 @@ public class VegasSlots : MonoBehaviour
 							break;
 						}else if ((iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.BONUS) || (iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.SCATTER)){		
 							tempInfo.ID = faceIcons[linesInfo.lineInfo[i].lineNumbers[0]];
-							r = 4;
 							break;
 						}
 					}
@@ -631,7 +633,6 @@ public class VegasSlots : MonoBehaviour
 					tempInfo.amount = tempInfo.amount + 1;
 				
 					if (payoutOrder == PayoutOrder.fromLeft && r < 4 && tempInfo.ID != faceIcons[linesInfo.lineInfo[i].lineNumbers[r + 1]] && iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r + 1]]].iconType != IconInfo.IconType.WILD){
-						r = 4;
 						break;
 					}
 				}
@@ -645,7 +646,6 @@ public class VegasSlots : MonoBehaviour
 					for (int r = 3; r > -1; r--){						
 						if (iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.NORMAL){							
 							tempInfo.ID = faceIcons[linesInfo.lineInfo[i].lineNumbers[r]];
-							r = 0;
 							break;
 						}else if (r > 0 && iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.WILD){							
 							continue;
@@ -654,7 +654,6 @@ public class VegasSlots : MonoBehaviour
 							break;
 						}else if ((iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.BONUS) || (iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r]]].iconType == IconInfo.IconType.SCATTER)){							
 							tempInfo.ID = faceIcons[linesInfo.lineInfo[i].lineNumbers[4]];
-							r = 0;
 							break;
 						}
 					}
@@ -664,7 +663,6 @@ public class VegasSlots : MonoBehaviour
 					tempInfo.amount = tempInfo.amount + 1;
 				
 					if ( r > 0 && tempInfo.ID != faceIcons[linesInfo.lineInfo[i].lineNumbers[r - 1]] && iconInfo[faceIcons[linesInfo.lineInfo[i].lineNumbers[r - 1]]].iconType != IconInfo.IconType.WILD){
-						r = 0;
 						break;
 					}
 				}				
